@@ -53,14 +53,14 @@ public class RaceTests {
 		var traffic = Traffic ();
 		for (int i = 0; i < 4; i++) general.selectedcar.SendMessage ("OnTriggerEnter", traffic.GetComponent<Collider> ());
 		for (int i = 0; i < 3; i++) Crash (general.selectedcar, traffic);
-		Run (20);
+		Run (25);
 		Assert.Equal ("1200 METERS", general.distancelabel.text);
 		Assert.Equal ((1200 * multiplier + 400) + " POINTS", general.pointslabel.text);
 		Assert.Equal (1000 + 1200 * multiplier + 400, PlayerPrefs.GetInt ("POINTS"));
 		Assert.Single (output.ToString ().Split ('\n'), l => l.StartsWith ("CallAdManager: 3D video ad on vsad" + car));
 		Assert.True (general.gameoverpanel.activeSelf);
 		Assert.NotEmpty (GameObject.scene);
-		Run (12);
+		Run (7);
 		Assert.Empty (GameObject.scene);
 		Assert.Equal (2, Application.loadedLevel);
 	}
