@@ -109,12 +109,11 @@ public static class Program {
 	static void Main (string[] args) {
 		MainMenu.selectedcar = int.Parse (args[0]);
 		var general = BuildRaceScene ();
-		GameObject car = null;
 		// Runs at 60 frames a second until the level reloads and the scene is unloaded.
 		for (int frame = 1; GameObject.scene.Count > 0; frame++)
 		{
 			Engine.Frame (1f / 60f);
-			car = general.selectedcar;
+			var car = general.selectedcar;
 			var traffic = GameObject.FindGameObjectWithTag ("TrafficCars");
 			// What the physics engine would report: the car passes one traffic car's trigger at
 			// 9 s, then crashes into traffic once a second from 10 s until health is gone.
