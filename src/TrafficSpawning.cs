@@ -71,27 +71,27 @@ public class TrafficSpawning : MonoBehaviour {
                 timer = 4f;
             }
 
-            if (selectedcar.GetComponent<PlayerControls>().speed > 0.31f && selectedcar.GetComponent<PlayerControls>().speed < 0.7f)
+            if (selectedcar.GetComponent<PlayerControls>().speed >= 0.31f && selectedcar.GetComponent<PlayerControls>().speed < 0.7f)
             {
                 timer = 3f;
             }
 
-            if (selectedcar.GetComponent<PlayerControls>().speed > 0.7f && selectedcar.GetComponent<PlayerControls>().speed < 1f)
+            if (selectedcar.GetComponent<PlayerControls>().speed >= 0.7f && selectedcar.GetComponent<PlayerControls>().speed < 1f)
             {
                 timer = 2f;
             }
 
-            if (selectedcar.GetComponent<PlayerControls>().speed > 1f && selectedcar.GetComponent<PlayerControls>().speed < 1.4f)
+            if (selectedcar.GetComponent<PlayerControls>().speed >= 1f && selectedcar.GetComponent<PlayerControls>().speed < 1.4f)
             {
                 timer = 1f;
             }
 
-            if (selectedcar.GetComponent<PlayerControls>().speed > 1.4f && selectedcar.GetComponent<PlayerControls>().speed < 1.7f)
+            if (selectedcar.GetComponent<PlayerControls>().speed >= 1.4f && selectedcar.GetComponent<PlayerControls>().speed < 1.7f)
             {
                 timer = 0.8f;
             }
 
-            if (selectedcar.GetComponent<PlayerControls>().speed > 1.7f && selectedcar.GetComponent<PlayerControls>().speed < 2.1f)
+            if (selectedcar.GetComponent<PlayerControls>().speed >= 1.7f)
             {
                 timer = 0.5f;
             }

@@ -242,6 +242,8 @@ public class RaceTests {
 	[Theory]
 	[InlineData (0.5f, 3f)]
 	[InlineData (1.5f, 0.8f)]
+	[InlineData (1f, 1f)]
+	[InlineData (2.5f, 0.5f)]
 	public void TrafficComesAheadAtAnIntervalSetBySpeedWithATruck (float speed, float interval) {
 		Race (1);
 		var spawner = Find<TrafficSpawning> ();
