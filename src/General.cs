@@ -29,7 +29,6 @@ public class General : MonoBehaviour {
 	[SerializeField]
 	public Text levelpointsLabel;
 
-	private float temp;
 	[SerializeField]
 	public GameObject selectedcar;
 	[SerializeField]
@@ -239,49 +238,39 @@ public class General : MonoBehaviour {
 			// shows "1.23". Speed is shown times 100.
 			levelpoints = Mathf.RoundToInt(car1.transform.position.z);
 			levelpointsLabel.text = levelpoints.ToString();
-			temp = (car1.transform.position.z / 1000);
-			distanceCoveredLabel.text = temp.ToString("F2");
-			temp = (car1.GetComponent <PlayerControls> ().speed*100);
-			speedLabel.text = temp.ToString("0");
+			distanceCoveredLabel.text = (car1.transform.position.z / 1000).ToString("F2");
+			speedLabel.text = (car1.GetComponent <PlayerControls> ().speed*100).ToString("0");
 		}
 		if (car2.activeInHierarchy)
 		{
 			levelpoints = Mathf.RoundToInt(car2.transform.position.z);
 			levelpointsLabel.text = levelpoints.ToString();
-			temp = (car2.transform.position.z / 1000);
-			distanceCoveredLabel.text = temp.ToString("F2");
-			temp = (car2.GetComponent <PlayerControls> ().speed*100);
-			speedLabel.text = temp.ToString("0");
+			distanceCoveredLabel.text = (car2.transform.position.z / 1000).ToString("F2");
+			speedLabel.text = (car2.GetComponent <PlayerControls> ().speed*100).ToString("0");
 		}
 		
 		if (car3.activeInHierarchy)
 		{
 			levelpoints = Mathf.RoundToInt(car3.transform.position.z);
 			levelpointsLabel.text = levelpoints.ToString();
-			temp = (car3.transform.position.z / 1000);
-			distanceCoveredLabel.text = temp.ToString("F2");
-			temp = (car3.GetComponent <PlayerControls> ().speed*100);
-			speedLabel.text = temp.ToString("0");
+			distanceCoveredLabel.text = (car3.transform.position.z / 1000).ToString("F2");
+			speedLabel.text = (car3.GetComponent <PlayerControls> ().speed*100).ToString("0");
 		}
 		
 		if (car4.activeInHierarchy)
 		{
 			levelpoints = Mathf.RoundToInt(car4.transform.position.z);
 			levelpointsLabel.text = levelpoints.ToString();
-			temp = (car4.transform.position.z / 1000);
-			distanceCoveredLabel.text = temp.ToString("F2");
-			temp = (car4.GetComponent <PlayerControls> ().speed*100);
-			speedLabel.text = temp.ToString("0");
+			distanceCoveredLabel.text = (car4.transform.position.z / 1000).ToString("F2");
+			speedLabel.text = (car4.GetComponent <PlayerControls> ().speed*100).ToString("0");
 		}
 		
 		if (car5.activeInHierarchy)
 		{
 			levelpoints = Mathf.RoundToInt(car5.transform.position.z);
 			levelpointsLabel.text = levelpoints.ToString();
-			temp = (car5.transform.position.z / 1000);
-			distanceCoveredLabel.text = temp.ToString("F2");
-			temp = (car5.GetComponent <PlayerControls> ().speed*100);
-			speedLabel.text = temp.ToString("0");
+			distanceCoveredLabel.text = (car5.transform.position.z / 1000).ToString("F2");
+			speedLabel.text = (car5.GetComponent <PlayerControls> ().speed*100).ToString("0");
 		}
 
 		// Freezes time and fades in the quit panel; QuitGameNo reverses both.
