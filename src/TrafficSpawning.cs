@@ -144,7 +144,7 @@ public class TrafficSpawning : MonoBehaviour {
             if (othertimer <= 0)
             {
                 othertimer = 2;
-                Instantiate(trafficCarsArray[RandomNumberGeneration(0, 4)], new Vector3(xarray[RandomNumberGeneration(0, 3)],0,  zValue -(20)), Quaternion.identity);
+                Instantiate(trafficCarsArray[RandomNumberGeneration(0, 4)], new Vector3(xarray[RandomNumberGeneration(0, 3)],0,  zValue - 20), Quaternion.identity);
             }
         }
 	}
@@ -153,9 +153,7 @@ public class TrafficSpawning : MonoBehaviour {
     public int RandomNumberGeneration(int mins, int maxs)
     {
         // Returns mins up to maxs - 1.
-        int sr = Random.Range(mins, maxs);
-
-        return sr;
+        return Random.Range(mins, maxs);
 
     }
 }
