@@ -1,7 +1,7 @@
 /// <summary>
 /// Achievement identifiers named by score or distance threshold.
 /// </summary>
-public static class something
+public static class AchievementIds
 {
    
     public const string achievement_score_100000 = "ACHIEVEMENT_ID_SCORE_100000";

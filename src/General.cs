@@ -104,7 +104,7 @@ public class General : MonoBehaviour {
 		Time.timeScale = 1f;
 		gameover = false;
 		pausegame = false;
-		// Saved total; MyFunction adds this run's score to it and writes it back.
+		// Saved total; BankPoints adds this run's score to it and writes it back.
 		points = PlayerPrefs.GetInt("POINTS");
 
 		// MainMenu.selectedcar must be 1 to 5; any other value leaves selectedcar and every car as
@@ -291,7 +291,7 @@ public class General : MonoBehaviour {
 			// the game-over ad.
 			if (overonce == false)
 			{
-				MyFunction ();
+				BankPoints ();
 				overonce = true;
 			}
 			gameoverpanel.SetActive (true);
@@ -371,7 +371,7 @@ public class General : MonoBehaviour {
 	
 	public void ContinueCrossButton()
 	{
-		MyFunction();
+		BankPoints();
 	}
 	
 	public void PauseButton()
@@ -401,13 +401,13 @@ public class General : MonoBehaviour {
 	/// </summary>
 	public void RestartLevelButton()
 	{
-		MyFunction();
+		BankPoints();
 		Application.LoadLevel (Application.loadedLevel);
 		
 	}
 	
 	/// <summary>
-	/// Does not call MyFunction; points were already banked when the game ended.
+	/// Does not call BankPoints; points were already banked when the game ended.
 	/// </summary>
 	public void GameOverRestartButton()
 	{
@@ -426,7 +426,7 @@ public class General : MonoBehaviour {
 
 	public void MainMenuButton()
 	{
-		MyFunction();
+		BankPoints();
 		LoadingScript.leveltoload = 0;
 		Application.LoadLevel (1);
 		
@@ -477,7 +477,7 @@ public class General : MonoBehaviour {
 	/// 1200 m and 4 close calls gives 1200*5+400 = 6400. levelpoints is changed in place, and
 	/// Update recomputes it from z on the next frame.
 	/// </summary>
-	public void MyFunction (){
+	public void BankPoints (){
 		if (car1.activeInHierarchy == true)
 		{
 			distancelabel.text = levelpoints.ToString () + " METERS";
@@ -536,7 +536,7 @@ public class General : MonoBehaviour {
 	}
 	public void Backtomain ()
 	{
-		MyFunction ();
+		BankPoints ();
 		Application.LoadLevel (5);
 	}
 	
